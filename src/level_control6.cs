@@ -1,0 +1,23 @@
+using UnityEngine;
+
+public class level_control6 : MonoBehaviour {
+
+	private int set_it;
+
+	// Use this for initialization
+	void Start () {
+	
+		set_it = PlayerPrefs.GetInt ("Level"); 
+		// Only raises the saved Level, so replaying never lowers progress.
+		if (set_it < 6)
+		{
+			PlayerPrefs.SetInt ("Level",6);
+		}
+		print ("Set_it has : " + set_it);
+	}
+	
+	// Update is called once per frame
+	void Update () {
+	
+	}
+}

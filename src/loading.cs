@@ -1,0 +1,20 @@
+using UnityEngine;
+using System.Collections;
+
+public class loading : MonoBehaviour {
+
+	// Update is called once per frame
+	void Update () {
+
+		StartCoroutine (hi ());
+	}
+
+
+	IEnumerator hi() {
+		// Scaled time, so this never finishes while Time.timeScale is 0.
+		yield return new WaitForSeconds (6.0f);
+		Application.LoadLevel ("Home");
+
+	}
+
+}
