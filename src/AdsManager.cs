@@ -1,0 +1,21 @@
+using UnityEngine;
+using UnityEngine.Advertisements;
+using Heyzap;
+
+public class AdsManager : MonoBehaviour {
+
+	public static AdsManager Instance;
+
+	void Awake () {
+		Instance = this;
+		DontDestroyOnLoad (gameObject);
+	}
+
+	public void ShowHeyzappadd () {
+		HZInterstitialAd.Show ();
+	}
+
+	public void ShowUnityAdd () {
+		Advertisement.Show ();
+	}
+}
