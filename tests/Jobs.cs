@@ -32,6 +32,7 @@ public class Jobs {
 
 	static bool Shown (string name) => GameObject.Find (name) != null;
 	static Button ButtonOf (string name) => GameObject.Find (name).GetComponent<Button> ();
+	static (int, float, string) Sound => (PlayerPrefs.GetInt ("sounds_enabled"), AudioListener.volume, GameObject.Find ("sound").GetComponent<Image> ().sprite.name);
 	static RCCCarControllerV2 Truck => GameObject.Find ("truck").GetComponent<RCCCarControllerV2> ();
 
 	static void ReachDestination (string stage) {
@@ -50,8 +51,8 @@ public class Jobs {
 	[Fact]
 	public void FirstRunSeedsProgressAndSound () {
 		StartAtHome ();
-		Assert.Equal ((1, 1, 1f), (PlayerPrefs.GetInt ("Level"), PlayerPrefs.GetInt ("sounds_enabled"), AudioListener.volume));
-		Assert.Equal ("sound_on", GameObject.Find ("sound").GetComponent<Image> ().sprite.name);
+		Assert.Equal (1, PlayerPrefs.GetInt ("Level"));
+		Assert.Equal ((1, 1f, "sound_on"), Sound);
 		Assert.True (ButtonOf ("level1").interactable);
 		Assert.All (Enumerable.Range (2, 9), n => Assert.False (ButtonOf ("level" + n).interactable));
 	}
@@ -73,9 +74,9 @@ public class Jobs {
 		StartAtHome ();
 		Play ("click sound");
 		StartAtHome ();
-		Assert.Equal ((0, 0f, "sound_off"), (PlayerPrefs.GetInt ("sounds_enabled"), AudioListener.volume, GameObject.Find ("sound").GetComponent<Image> ().sprite.name));
+		Assert.Equal ((0, 0f, "sound_off"), Sound);
 		Play ("click sound");
-		Assert.Equal ((1, 1f, "sound_on"), (PlayerPrefs.GetInt ("sounds_enabled"), AudioListener.volume, GameObject.Find ("sound").GetComponent<Image> ().sprite.name));
+		Assert.Equal ((1, 1f, "sound_on"), Sound);
 	}
 
 	[Fact]
