@@ -7,6 +7,7 @@ public class AdsManager : MonoBehaviour {
 	public static AdsManager Instance;
 
 	void Awake () {
+		if (Instance != null) Destroy (Instance.gameObject);
 		Instance = this;
 		DontDestroyOnLoad (gameObject);
 	}

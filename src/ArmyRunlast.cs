@@ -12,12 +12,12 @@ public class ArmyRunlast : MonoBehaviour {
     void Start () {
         // Zeroing maxspeed keeps the truck from driving while the troops march.
         cc.maxspeed = 0;
+        StartCoroutine(Armydestroy());
     }
 
     // Update is called once per frame
     void Update () {
         transform.position = Vector3.MoveTowards(transform.position, target.position, speed * Time.deltaTime);
-        StartCoroutine(Armydestroy());
     }
 
     /// <summary>

@@ -26,7 +26,7 @@ public class Home : MonoBehaviour {
 			sound_btn.image.sprite = sound_on;
 		} 
 		else if(PlayerPrefs.GetInt ("sounds_enabled") <1){
-			AudioListener.volume = 1 - AudioListener.volume;
+			AudioListener.volume = 0;
 			sound_enabled = false;
 			sound_btn.image.sprite = sound_off;
 		}

@@ -3,8 +3,8 @@ using System.Collections;
 
 public class loading : MonoBehaviour {
 
-	// Update is called once per frame
-	void Update () {
+	// Start is called once, when the splash scene loads
+	void Start () {
 
 		StartCoroutine (hi ());
 	}

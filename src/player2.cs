@@ -20,13 +20,16 @@ public class player2 : MonoBehaviour {
 
 	public int setlevel;
 	public int mylevel;
+	static player2 kept;
 
 
 	
 	void Awake() 
 	{
 
-		// Kept across scene loads instead of being rebuilt with each scene.
+		// Kept across scene loads; a Home loaded again brings a new one, which replaces the one kept before.
+		if (kept != null) Destroy (kept.gameObject);
+		kept = this;
 		DontDestroyOnLoad (gameObject);
 
 	}
@@ -70,6 +73,8 @@ public class player2 : MonoBehaviour {
 
 
 
+		// In a stage the menu's buttons are destroyed, so there is nothing to unlock.
+		if (level2_button == null) return;
 		mylevel = PlayerPrefs.GetInt ("Level");
 		// Saved Level N unlocks buttons 2 to N; for example, Level 4 enables buttons 2, 3 and 4.
 		// Buttons are only ever enabled here, never locked again.
@@ -114,19 +119,21 @@ public class player2 : MonoBehaviour {
 
 	public void SetLevel()
 	{
-		print ("Current Level is : " + PlayerPrefs.GetInt("Level") + "now changing it to " + (PlayerPrefs.GetInt("Level")+1));
+		print ("Current Level is : " + PlayerPrefs.GetInt("Level") + ", stage " + Application.loadedLevel + " now going on to " + (Application.loadedLevel+1));
 
-		// Level stops at 10; past that, the game goes back to scene 0.
-		if (PlayerPrefs.GetInt ("Level") < 10) {
-			setlevel = PlayerPrefs.GetInt ("Level");
+		// The next stage follows the one played; past stage 10, the game goes back to scene 0.
+		if (Application.loadedLevel < 10) {
+			setlevel = Application.loadedLevel;
 			setlevel++;
-			PlayerPrefs.SetInt ("Level", setlevel);
+			// Only raises the saved Level, so replaying an earlier stage never lowers progress.
+			if (setlevel > PlayerPrefs.GetInt ("Level"))
+				PlayerPrefs.SetInt ("Level", setlevel);
 
 			PlayerPrefs.Save ();
 
-			print("Now value of Levels is :" + setlevel);
+			print("Now value of Levels is :" + PlayerPrefs.GetInt ("Level"));
 
-			// After a Level of 3, setlevel is 4 and build index 4 loads.
+			// After stage 3, setlevel is 4 and build index 4 loads.
 			LoadLevel ();
 		
 		}

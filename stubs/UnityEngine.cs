@@ -9,12 +9,23 @@ using System.Linq;
 using System.Reflection;
 
 namespace UnityEngine {
+#pragma warning disable CS0660, CS0661
 	public class Object {
 		public string name;
+		/// <summary>A destroyed object equals null, as in Unity.</summary>
+		internal virtual bool Destroyed => false;
 
 		public static void DontDestroyOnLoad (Object target) {
 			((GameObject) target).kept = true;
 		}
+
+		public static void Destroy (Object target) {
+			Engine.objects.Remove ((GameObject) target);
+			Engine.routines.RemoveAll (r => r.owner.gameObject == target);
+		}
+
+		public static bool operator == (Object a, Object b) => a is null ? b is null || b.Destroyed : b is null ? a.Destroyed : ReferenceEquals (a, b);
+		public static bool operator != (Object a, Object b) => !(a == b);
 	}
 
 	public class GameObject : Object {
@@ -29,6 +40,7 @@ namespace UnityEngine {
 		}
 
 		public bool activeSelf => active;
+		internal override bool Destroyed => !Engine.objects.Contains (this);
 		internal List<MonoBehaviour> Scripts => components.OfType<MonoBehaviour> ().ToList ();
 
 		public T AddComponent<T> () where T : Component => (T) AddComponent (typeof (T));
@@ -59,7 +71,8 @@ namespace UnityEngine {
 	public class Component : Object {
 		public GameObject gameObject { get; internal set; }
 		public Transform transform => gameObject.transform;
-		public T GetComponent<T> () => gameObject.GetComponent<T> ();
+		internal override bool Destroyed => gameObject.Destroyed;
+		public T GetComponent<T> () => Destroyed ? throw new InvalidOperationException ("MissingReferenceException: " + GetType ().Name + " of " + gameObject.name + " has been destroyed") : gameObject.GetComponent<T> ();
 	}
 
 	public class Behaviour : Component {

@@ -73,7 +73,10 @@ public class Jobs {
 	public void SoundToggleIsSavedAndRestoredAtHomeStart () {
 		StartAtHome ();
 		Play ("click sound");
-		StartAtHome ();
+		StartAtHome (10);
+		Assert.Equal ((0, 0f, "sound_off"), Sound);
+		ReachDestination ("level10");
+		Play ("wait 3", "click next", "wait 7");
 		Assert.Equal ((0, 0f, "sound_off"), Sound);
 		Play ("click sound");
 		Assert.Equal ((1, 1f, "sound_on"), Sound);
@@ -128,7 +131,7 @@ public class Jobs {
 		StartAtHome ();
 		ReachDestination ("start");
 		var army = GameObject.Find ("army").transform.position.z;
-		Assert.Contains ("Ad shown: Heyzap", Play ("wait 3"));
+		Assert.Single (Play ("wait 3").Split ('\n'), line => line.StartsWith ("Ad shown: Heyzap"));
 		Assert.True (GameObject.Find ("army").transform.position.z > army);
 		Assert.Equal (0, Truck.maxspeed);
 		Assert.True (Shown ("next"));
@@ -155,6 +158,11 @@ public class Jobs {
 		ReachDestination ("level10");
 		Play ("wait 3", "click next");
 		Assert.Equal ((0, 10), (Application.loadedLevel, PlayerPrefs.GetInt ("Level")));
+		Play ("wait 7");
+		Assert.All (new[] { "ads", "player" }, name => Assert.Single (Engine.objects, o => o.name == name));
+		ReachDestination ("level2");
+		Play ("wait 3", "click next");
+		Assert.Equal ((3, 10), (Application.loadedLevel, PlayerPrefs.GetInt ("Level")));
 	}
 
 	[Fact]
