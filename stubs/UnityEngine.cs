@@ -20,8 +20,8 @@ namespace UnityEngine {
 		}
 
 		public static void Destroy (Object target) {
+			((GameObject) target).SetActive (false);
 			Engine.objects.Remove ((GameObject) target);
-			Engine.routines.RemoveAll (r => r.owner.gameObject == target);
 		}
 
 		public static bool operator == (Object a, Object b) => a is null ? b is null || b.Destroyed : b is null ? a.Destroyed : ReferenceEquals (a, b);
