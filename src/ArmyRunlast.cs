@@ -12,7 +12,7 @@ public class ArmyRunlast : MonoBehaviour {
     void Start () {
         // Zeroing maxspeed keeps the truck from driving while the troops march.
         cc.maxspeed = 0;
-        StartCoroutine(Armydestroy());
+        StartCoroutine(ShowLevelComplete());
     }
 
     // Update is called once per frame
@@ -23,7 +23,7 @@ public class ArmyRunlast : MonoBehaviour {
     /// <summary>
     /// After two seconds the level-complete screen appears and an ad is shown.
     /// </summary>
-    IEnumerator Armydestroy() {
+    IEnumerator ShowLevelComplete() {
         cc.enabled = false;
         yield return new WaitForSeconds(2);
         levelcomp.SetActive(true);

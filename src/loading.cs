@@ -6,11 +6,11 @@ public class loading : MonoBehaviour {
 	// Start is called once, when the splash scene loads
 	void Start () {
 
-		StartCoroutine (hi ());
+		StartCoroutine (LoadHome ());
 	}
 
 
-	IEnumerator hi() {
+	IEnumerator LoadHome() {
 		// Scaled time, so this never finishes while Time.timeScale is 0.
 		yield return new WaitForSeconds (6.0f);
 		Application.LoadLevel ("Home");
