@@ -7,8 +7,6 @@ public class Destination : MonoBehaviour {
     public GameObject truck;
     public GameObject aim;
     public bool reached;
-    Vector3 v2;
-    Vector3 v3;
     public float dist;
     float speed = 4f;
     GameObject Playeru;
@@ -34,9 +32,7 @@ public class Destination : MonoBehaviour {
         // 20 units takes about 5 seconds.
         if (reached==true)
         {
-            v2 = truck.transform.position;
-            v3 = aim.transform.position;
-            truck.transform.position = Vector3.MoveTowards(v2, v3, speed * Time.deltaTime);
+            truck.transform.position = Vector3.MoveTowards(truck.transform.position, aim.transform.position, speed * Time.deltaTime);
             dist = Vector3.Distance(truck.transform.position, aim.transform.position);
             if (dist < 5) {
                 StartCoroutine(Done());
