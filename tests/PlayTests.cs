@@ -8,8 +8,8 @@ using Xunit;
 [assembly: CollectionBehavior (DisableTestParallelization = true)]
 
 // Each test plays the game through the host's commands, from clean PlayerPrefs.
-public class Jobs {
-	public Jobs () {
+public class PlayTests {
+	public PlayTests () {
 		PlayerPrefs.DeleteAll ();
 		PlayerPrefs.Save ();
 	}
